@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using System.Xml.Linq;
+
+using Mathematics;
+using Mathematics.BaseClasses;
+
+using FunctionalGeometry.Properties;
+
+namespace FunctionalGeometry {
+    /// <summary>
+    /// This class represents an abstract base class for all shapes that are implemented through the usage
+    /// of some mathematical function and that are expected to display a closed shape.
+    /// </summary>
+    /// <remarks>
+    /// As it is an abstract base class some properties and methods are abstractly defined in context of two
+    /// families of derived concrete friends: the minimalistic and the visualization friends, whereas the 
+    /// objects of the former family only know how to hold and initialize the geometric properties during 
+    /// geometric construction, while those of the latter family only know how to visualize the info-less 
+    /// geometric object. Visualization is realized here according to room standards as extensions of class
+    /// Shape.
+    /// </remarks>
+    public abstract class FunctionalClosedShapeBase :Shape {
+
+        /// <summary>
+        /// This DependencyProperty serves the purpose to pass colors accompanied by a certain shade for coloring 
+        /// the formulae displayed within a ListView or the like.
+        /// </summary>
+        public static DependencyProperty FormulaBrushProperty
+            = DependencyProperty.Register(
+                "FormulaBrush", typeof(Brush), ClassType,
+                new PropertyMetadata(null)
+            );
+        /// <summary>
+        /// Retrieves the set color or sets another color as FormulaColor.
+        /// </summary>
+        public Brush FormulaBrush {
+            get => (Brush)GetValue(FormulaBrushProperty);
+            set => SetValue(FormulaBrushProperty, value);
+        }
+        /// <summary>
+        /// This DependencyProperty serves the purpose to hold the display name of the geometric shape.
+        /// </summary>
+        public static DependencyProperty DisplayNameProperty
+            = DependencyProperty.Register(
+                "DisplayName", typeof(string), ClassType,
+                new PropertyMetadata("")
+            );
+        /// <summary>
+        /// Retrieves the set display name or sets another one.
+        /// </summary>
+        public string DisplayName {
+            get => (string)GetValue(DisplayNameProperty);
+            set => SetValue(DisplayNameProperty, value);
+        }
+        /// <summary>
+        /// This property represents the entire geometric shape as created before having been charged to the
+        /// Shape-object.
+        /// </summary>
+        /// <remarks>
+        /// An abstract base class cannot have an externally exposed constructor. Wherefore the two existing families of derived classes can and need to define it.
+        /// At first: The shape of type FunctionalGeometry.ClosedShapeBase can only be constructed from an instance of a class that derives from
+        /// type Mathematics.CyclicCurveBase, since a curve that physically isn't cyclic cannot result into a closed shape.
+        /// At second: The domain type of the based mathematical function is entirely open and so it can be initialized by some value even of type
+        /// object. This means that all required information needs to be passed with the constructor. This is the only way all relevant information
+        /// can be stored within the geometric object before it is charged to being visualized. This is motivated by the fact that the information
+        /// normally won't be available only seconds later, since the construction of the function object, the details of the source stream and 
+        /// thus about the geometric information need to be prepared by the programmer.
+        /// Each FunctionalGeometry.ClosedShapeBase uses this property to store and cache the geometric complete information until it becomes 
+        /// charged. This has the advantage, that the displayed shape can be changed during runtime except for the point where the visualization  
+        /// object charges the geometric information. The challenging drawback is that a concrete Visualization-FunctionalClosedShapeBase-object
+        /// needs to be reinitialized each time one of its geometric properties that affect the geometric shape gets changed by the user. This
+        /// re-initialization needs to happen within a method that is been invoked via the __call back property__, the object has to observe.
+        /// Thus these concrete classes need to define methods for the very purpose to initially being rendered, but also for each scenario the 
+        /// geometric information needs to be changed during runtime.
+        /// </remarks>
+        protected Geometry mGeom = null;
+        private Function mXTransform;
+        private static Function mYTransform;
+        private static FieldInfo s_renderedGeometry;
+        static FunctionalClosedShapeBase() {
+            Type t = typeof(Shape);
+            /*
+             * Shapes of this kind stretch uniformly by default.
+             */
+            Shape.StretchProperty.OverrideMetadata(typeof(FunctionalClosedShapeBase), new FrameworkPropertyMetadata(Stretch.Uniform));
+
+            /*
+             * The type Shape doesn't expose it's internal field "_renderedGeometry" of type Geometry.
+             * Therefore we need to retrieve it via a Reflection request.
+             */
+            s_renderedGeometry = t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.Name == "_renderedGeometry").Single();
+        }
+
+        private static Type ClassType {
+            get => typeof(FunctionalClosedShapeBase);
+        }
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public FunctionalClosedShapeBase() {
+        }
+        /// <summary>
+        /// Defining how many segments the shape shall be composed of.
+        /// </summary>
+        /// <returns></returns>
+        protected abstract int Segments();
+        /// <summary>
+        /// The approach to transform the geometric shape's based mathematical function:
+        /// Examine its types within its derived classes, especially the one of the concrete 
+        /// functional closed shape and therefore construct the most fitting bijective transformation.
+        /// </summary>
+        protected abstract CyclicCurveBase Curve { get; }
+        /// <summary>
+        /// Creates a copy of this shape with the same parameters and appearance.
+        /// </summary>
+        public abstract FunctionalClosedShapeBase Clone();
+        private void EnsureGeometry() {
+            Geometry geom = s_renderedGeometry.GetValue(this) as Geometry;
+
+            if (mGeom == null) {
+                mXTransform = new Function(x => x + this.ActualWidth / 2, x => 1);
+                mYTransform = new Function(y => y + this.ActualHeight / 2, y => 1);
+
+                double a = Curve.CycleStart, b = Curve.CycleEnd;
+
+                TransformedCurve tc = new TransformedCurve(Curve, mXTransform, mYTransform);
+
+                PathFigure pf = new PathFigure();
+                pf.StartPoint = new Point(tc.X(a), tc.Y(a));
+                pf.IsClosed = false;
+
+                Stack<double> points = new Stack<double>();
+
+                for (int i = Segments(); i >= 0; i--) {
+                    points.Push((i * (b - a) / Segments()) + a);
+                }
+
+                for (int i = 0; i < Segments(); i++) {
+                    double m = points.Pop();
+                    double n = points.Peek();
+                    AjustingBezierBuilder abb = new AjustingBezierBuilder(tc, m, n);
+                    abb.AddTo(pf);
+                }
+
+                mGeom = new PathGeometry();
+                ((PathGeometry)mGeom).Figures.Add(pf);
+
+                s_renderedGeometry.SetValue(this, mGeom);
+            }
+        }
+
+        /// <summary>
+        /// Need to define as an abstraction of base class Shape.
+        /// </summary>
+        /// <returns></returns>
+        /// <remarks>
+        /// The Shape-object misses explicit pixel-wise size information. So we have to request a certain geometric shape
+        /// object before the actual rendering occurs and we need to cache it, since we can only assume it to be stable as
+        /// long as the actual size of the Shape-object doesn't change. This is the size, the former yielded shape has been rendered onto.
+        /// </remarks>
+        protected override Geometry DefiningGeometry {
+            get {
+                EnsureGeometry();
+                return mGeom;
+            }
+        }
+
+        /// <summary>
+        /// Creates a resource containing a FormulaBrush with the following key: Typ.Name + "FormulaBrush".
+        /// </summary>
+        /// <param name="t"></param>
+        /// <returns></returns>
+        protected static Brush CreateFormulaBrush(Type t) {
+            string path = "FunctionalGeometry;component/FormulaBrushes/" + t.Name + ".xaml";
+            return CreateFormulaBrush(path, t.Name + "FormulaBrush");
+        }
+
+        protected static Brush CreateFormulaBrush(string path, string key) {
+            ResourceDictionary mbrushes = new ResourceDictionary() { 
+                Source = new Uri(path, UriKind.Relative)
+            };
+            return (Brush)mbrushes[key];
+        }
+    }
+}
