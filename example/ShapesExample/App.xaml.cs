@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace ShapesExample
+{
+    /// <summary>
+    /// The example application: it opens the main window.
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
