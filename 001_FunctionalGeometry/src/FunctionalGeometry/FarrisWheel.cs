@@ -185,7 +185,7 @@ namespace FunctionalGeometry {
         protected override CyclicCurveBase Curve {
             get {
                 double sum = Math.Abs(W1) + Math.Abs(W2) + Math.Abs(W3);
-                double scaleFactor = R / sum;
+                double scaleFactor = sum == 0 ? 0 : R / sum;
 
                 Function fX = new Function(
                     x => scaleFactor * (W1 * Math.Cos(F1 * x + (P + P1) * Math.PI) + W2 * Math.Cos(F2 * x + (P + P2) * Math.PI) + W3 * Math.Cos(F3 * x + (P + P3) * Math.PI)),

@@ -15,11 +15,11 @@ namespace FunctionalGeometry
             {
                 if (Double.IsInfinity(slope1))
                 {
-                    angle = Math.PI / 2 - Math.Atan(slope2);
+                    angle = Math.PI / 2 - Math.Abs(Math.Atan(slope2));
                 }
                 if (Double.IsInfinity(slope2))
                 {
-                    angle = Math.PI / 2 - Math.Atan(slope1);
+                    angle = Math.PI / 2 - Math.Abs(Math.Atan(slope1));
                 }
             }
             else

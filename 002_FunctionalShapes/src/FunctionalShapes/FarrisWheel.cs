@@ -258,7 +258,7 @@ namespace FunctionalShapes
             get
             {
                 var restoreFactor = Math.Abs(W1) + Math.Abs(W2) + Math.Abs(W3);
-                var scaleFactor = R / restoreFactor;
+                var scaleFactor = restoreFactor == 0 ? 0 : R / restoreFactor;
                 var xFunction = new Mathematics.Function(x =>
                         scaleFactor * (W1 * Math.Cos(F1 * x + (P + P1) * Math.PI)
                             + W2 * Math.Cos(F2 * x + (P + P2) * Math.PI)

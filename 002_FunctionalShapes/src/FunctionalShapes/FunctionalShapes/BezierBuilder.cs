@@ -61,13 +61,13 @@ namespace FunctionalShapes
 				if (double.IsInfinity(slope1))
 				{
 
-					angle = Math.PI / 2 - Math.Atan(slope2);
+					angle = Math.PI / 2 - Math.Abs(Math.Atan(slope2));
 				}
 
 				if (double.IsInfinity(slope2))
 				{
 
-					angle = Math.PI / 2 - Math.Atan(slope1);
+					angle = Math.PI / 2 - Math.Abs(Math.Atan(slope1));
 				}
 			}
 			else
