@@ -18,24 +18,24 @@ namespace FunctionalGeometry {
             else {
                 
                 LinkedList<BezierBuilder> builderList = new LinkedList<BezierBuilder>();
-                LinkedListNode<BezierBuilder> itinerarist 
+                LinkedListNode<BezierBuilder> currentNode 
                     = builderList.AddFirst(new BezierBuilder(c, a, (a + b) / 2));
                 builderList.AddAfter(
-                    itinerarist, new BezierBuilder(c, (a + b) / 2, b)
+                    currentNode, new BezierBuilder(c, (a + b) / 2, b)
                 );
-                while (itinerarist != null) {
-                    if (itinerarist.Value.IsStable) {
-                        itinerarist = itinerarist.Next;
+                while (currentNode != null) {
+                    if (currentNode.Value.IsStable) {
+                        currentNode = currentNode.Next;
                     }
                     else {
                         builderList.AddAfter(
-                            itinerarist, new BezierBuilder(c, (itinerarist.Value.A + itinerarist.Value.B) / 2, itinerarist.Value.B)
+                            currentNode, new BezierBuilder(c, (currentNode.Value.A + currentNode.Value.B) / 2, currentNode.Value.B)
                         );
-                        LinkedListNode<BezierBuilder> temporalNode = builderList.AddAfter(
-                            itinerarist, new BezierBuilder(c, itinerarist.Value.A, (itinerarist.Value.A + itinerarist.Value.B) / 2)
+                        LinkedListNode<BezierBuilder> firstHalfNode = builderList.AddAfter(
+                            currentNode, new BezierBuilder(c, currentNode.Value.A, (currentNode.Value.A + currentNode.Value.B) / 2)
                         );
-                        builderList.Remove(itinerarist);
-                        itinerarist = temporalNode;
+                        builderList.Remove(currentNode);
+                        currentNode = firstHalfNode;
                     }
                 }
 

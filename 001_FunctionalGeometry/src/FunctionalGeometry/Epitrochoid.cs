@@ -130,7 +130,7 @@ namespace FunctionalGeometry
         }
         #endregion
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override CyclicCurveBase Curve
         {
@@ -159,7 +159,7 @@ namespace FunctionalGeometry
 
         #endregion
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override int Segments()
         {

@@ -182,10 +182,10 @@ namespace FunctionalGeometry {
         }
 
         protected static Brush CreateFormulaBrush(string path, string key) {
-            ResourceDictionary mbrushes = new ResourceDictionary() { 
+            ResourceDictionary brushes = new ResourceDictionary() { 
                 Source = new Uri(path, UriKind.Relative)
             };
-            return (Brush)mbrushes[key];
+            return (Brush)brushes[key];
         }
     }
 }

@@ -115,7 +115,7 @@ namespace FunctionalGeometry
             private set { SetValue(KProperty, value); }
         }
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override CyclicCurveBase Curve
         {
@@ -147,7 +147,7 @@ namespace FunctionalGeometry
 
         #endregion
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override int Segments()
         {

@@ -3,9 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using Mathematics;
-using SW = System.Windows;
-using DW = System.Windows.Documents;
-using SH = System.Windows.Shapes;
 using Mathematics.BaseClasses;
 using FunctionalGeometry.Properties;
 #endregion
@@ -142,7 +139,7 @@ namespace FunctionalGeometry
             private set { SetValue(KProperty, value); }
         }
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override CyclicCurveBase Curve
         {
@@ -173,7 +170,7 @@ namespace FunctionalGeometry
 
         #endregion
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override int Segments()
         {

@@ -38,12 +38,12 @@ namespace FunctionalGeometry {
         /// DependencyProperty representing the defining parameter A of the formula.
         /// </summary>
         public static DependencyProperty AProperty =
-            DependencyProperty.Register("A", typeof(double), ClassType, new FrameworkPropertyMetadata(100.0, options, OnNorDChanged));
+            DependencyProperty.Register("A", typeof(double), ClassType, new FrameworkPropertyMetadata(100.0, options, OnAorBChanged));
         /// <summary>
         /// DependencyProperty representing the defining parameter B of the formula.
         /// </summary>
         public static DependencyProperty BProperty =
-            DependencyProperty.Register("B", typeof(double), ClassType, new FrameworkPropertyMetadata(100.0, options, OnNorDChanged));
+            DependencyProperty.Register("B", typeof(double), ClassType, new FrameworkPropertyMetadata(100.0, options, OnAorBChanged));
         /// <summary>
         /// DependencyProperty representing the defining parameter delta of the formula.
         /// </summary>
@@ -69,7 +69,7 @@ namespace FunctionalGeometry {
             set => SetValue(AProperty, value);
         }
 
-        private static void OnNorDChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+        private static void OnAorBChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
             Lissajous ec = (Lissajous)d;
             ec.mGeom = null;
         }

@@ -3,9 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using Mathematics;
-using SW = System.Windows;
-using DW = System.Windows.Documents;
-using SH = System.Windows.Shapes;
 using Mathematics.BaseClasses;
 using FunctionalGeometry.Properties;
 #endregion
@@ -109,7 +106,7 @@ namespace FunctionalGeometry
         }
 
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override CyclicCurveBase Curve
         {
@@ -133,7 +130,7 @@ namespace FunctionalGeometry
 
         #endregion
 
-        #region Overrides of FormulaBase
+        #region Overrides of FunctionalClosedShapeBase
 
         protected override int Segments()
         {

@@ -17,9 +17,9 @@ namespace FunctionalShapes
                 mSegments = new List<PathSegment> {firstBez.Segment};
                 return;
             }
-            var buiList = new LinkedList<BezierBuilder>();
-            var node1 = buiList.AddFirst(new BezierBuilder(c, a, (a + b) / 2));
-            buiList.AddAfter(node1, new BezierBuilder(c, (a + b) / 2, b));
+            var builderList = new LinkedList<BezierBuilder>();
+            var node1 = builderList.AddFirst(new BezierBuilder(c, a, (a + b) / 2));
+            builderList.AddAfter(node1, new BezierBuilder(c, (a + b) / 2, b));
             while (node1 != null)
             {
                 if (node1.Value.IsStable)
@@ -27,12 +27,12 @@ namespace FunctionalShapes
                     node1 = node1.Next;
                     continue;
                 }
-                buiList.AddAfter(node1, new BezierBuilder(c, (node1.Value.A + node1.Value.B) / 2, node1.Value.B));
-                var node2 = buiList.AddAfter(node1, new BezierBuilder(c, node1.Value.A, (node1.Value.A + node1.Value.B) / 2));
-                buiList.Remove(node1);
+                builderList.AddAfter(node1, new BezierBuilder(c, (node1.Value.A + node1.Value.B) / 2, node1.Value.B));
+                var node2 = builderList.AddAfter(node1, new BezierBuilder(c, node1.Value.A, (node1.Value.A + node1.Value.B) / 2));
+                builderList.Remove(node1);
                 node1 = node2;
             }
-            mSegments = buiList.Select(bld => bld.Segment).ToList();
+            mSegments = builderList.Select(bld => bld.Segment).ToList();
         }
 
         public void AddTo(PathFigure pf)

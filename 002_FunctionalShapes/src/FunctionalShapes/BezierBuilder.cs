@@ -21,8 +21,8 @@ namespace FunctionalShapes
             B = b;
 			Point start = new Point(c.X(a), c.Y(a));
 			FinalPoint = new Point(c.X(b), c.Y(b));
-			double lineLenth = GeometryHelper.Distance(start, FinalPoint);
-			if (lineLenth < tolerance)
+			double lineLength = GeometryHelper.Distance(start, FinalPoint);
+			if (lineLength < tolerance)
 			{
 				mBs = new LineSegment(FinalPoint, true);
 				IsStable = true;
@@ -33,13 +33,13 @@ namespace FunctionalShapes
 			double line_slope = GeometryHelper.Slope(start, FinalPoint);
 			double angle1 = GeometryHelper.AngleBetweenLines(line_slope, l1_slope);
 			double angle2 = GeometryHelper.AngleBetweenLines(line_slope, l2_slope);
-			double l = lineLenth / 3;
+			double l = lineLength / 3;
 			double dist1 = l / Math.Sin(Math.PI / 2 - angle1);
 			double dist2 = l / Math.Sin(Math.PI / 2 - angle2);
 			Point p1 = GeometryHelper.AtDistanceFromPointOnLine(start, c.Dx(a), c.Dy(a), dist1);
 			Point p2 = GeometryHelper.AtDistanceFromPointOnLine(FinalPoint, -c.Dx(b), -c.Dy(b), dist2);
 			mBs = new BezierSegment(p1, p2, FinalPoint, true);
-			IsStable = (lineLenth > dist1 && lineLenth > dist2);
+			IsStable = (lineLength > dist1 && lineLength > dist2);
 			PointDistance = GeometryHelper.Distance(start, FinalPoint);
 
 		}
@@ -93,12 +93,12 @@ namespace FunctionalShapes
 		public static Point AtDistanceFromPointOnLine(Point p, double dx, double dy, double distance)
 		{
 
-			double norma = Math.Sqrt(dx * dx + dy * dy);
+			double norm = Math.Sqrt(dx * dx + dy * dy);
 
 			double scaleFactor = distance;
 
-			double yDistance = dy * scaleFactor / norma;
-			double xDistance = dx * scaleFactor / norma;
+			double yDistance = dy * scaleFactor / norm;
+			double xDistance = dx * scaleFactor / norm;
 			Point p3 = new Point(p.X + xDistance, p.Y + yDistance);
 
 			return p3;

@@ -2,7 +2,6 @@ using Mathematics;
 using Mathematics.BaseClasses;
 using System;
 using System.Windows;
-using NF = Mathematics.NumberTheory;
 
 namespace FunctionalShapes
 {
@@ -118,8 +117,8 @@ namespace FunctionalShapes
         /// </summary>
         private static void OnPropChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var star = (Epicycloid)d;
-            star.mGeom = null;
+            var epi = (Epicycloid)d;
+            epi.mGeom = null;
         }
 
         /// <summary>
@@ -130,7 +129,7 @@ namespace FunctionalShapes
         {
             get
             {
-                var gcd = NF.GCD(N, D);
+                var gcd = NumberTheory.GCD(N, D);
                 p = (double)N / gcd;
                 q = (double)D / gcd;
                 k = p / q;

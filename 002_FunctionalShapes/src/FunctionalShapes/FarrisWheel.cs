@@ -257,8 +257,8 @@ namespace FunctionalShapes
         {
             get
             {
-                var restoreFactor = Math.Abs(W1) + Math.Abs(W2) + Math.Abs(W3);
-                var scaleFactor = restoreFactor == 0 ? 0 : R / restoreFactor;
+                var weightSum = Math.Abs(W1) + Math.Abs(W2) + Math.Abs(W3);
+                var scaleFactor = weightSum == 0 ? 0 : R / weightSum;
                 var xFunction = new Mathematics.Function(x =>
                         scaleFactor * (W1 * Math.Cos(F1 * x + (P + P1) * Math.PI)
                             + W2 * Math.Cos(F2 * x + (P + P2) * Math.PI)

@@ -153,8 +153,8 @@ namespace FunctionalShapes
                 {
                     var start = parVals.Pop();
                     var end = parVals.Peek();
-                    var pgeb = new AjustingBezierBuilder(tc, start, end);
-                    pgeb.AddTo(pathFigure);
+                    var bezierBuilder = new AjustingBezierBuilder(tc, start, end);
+                    bezierBuilder.AddTo(pathFigure);
                 }
 
                 mGeom = new PathGeometry {Figures = {pathFigure}};

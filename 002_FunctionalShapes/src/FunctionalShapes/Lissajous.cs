@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Mathematics;
 using Mathematics.BaseClasses;
-using NF = Mathematics.NumberTheory;
 
 namespace FunctionalShapes
 {
@@ -22,14 +21,14 @@ namespace FunctionalShapes
         /// </summary>
         public static DependencyProperty AProperty =
             DependencyProperty.Register("A", typeof(double), ClassType,
-            new FrameworkPropertyMetadata(100.0, options, OnNorDChanged));
+            new FrameworkPropertyMetadata(100.0, options, OnAorBChanged));
 
         /// <summary>
         /// Dependency property of amplitude in y-direction
         /// </summary>
         public static DependencyProperty BProperty =
             DependencyProperty.Register("B", typeof(double), ClassType,
-            new FrameworkPropertyMetadata(100.0, options, OnNorDChanged));
+            new FrameworkPropertyMetadata(100.0, options, OnAorBChanged));
 
         /// <summary>
         /// Dependency property of phase delta between two axes
@@ -88,7 +87,7 @@ namespace FunctionalShapes
         /// Route to be called whenever A or B changes. 
         /// It ensures the shape updates on GUI after it is changed.
         /// </summary>
-        private static void OnNorDChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        private static void OnAorBChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var liss = (Lissajous)d;
             liss.mGeom = null;
@@ -162,7 +161,7 @@ namespace FunctionalShapes
         {
             get
             {
-                var gcd = NF.GCD(Alpha, Beta);
+                var gcd = NumberTheory.GCD(Alpha, Beta);
                 double p = (double)Alpha / gcd;
                 double q = (double)Beta / gcd;
                 var xFunction = new Mathematics.Function(x => A * Math.Sin(p * x + Delta), x => A * p * Math.Cos(p * x + Delta));
