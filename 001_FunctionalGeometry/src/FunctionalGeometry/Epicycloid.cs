@@ -15,9 +15,9 @@ namespace FunctionalGeometry {
         /// <summary>
         /// Used as a bitmask allowing the bundling of metadata regarding dependency properties.
         /// </summary>
-        private static FrameworkPropertyMetadataOptions options = (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsMeasure
-            | (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsArrange
-            | (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsRender;
+        private static FrameworkPropertyMetadataOptions options = FrameworkPropertyMetadataOptions.AffectsMeasure
+            | FrameworkPropertyMetadataOptions.AffectsArrange
+            | FrameworkPropertyMetadataOptions.AffectsRender;
 
         /// <summary>
         /// DependencyProperty representing the defining parameter N of the formula.
@@ -77,7 +77,7 @@ namespace FunctionalGeometry {
         /// Creates a copy of this epicycloid with the same parameters and appearance.
         /// </summary>
         public override FunctionalClosedShapeBase Clone() {
-            Epicycloid ec = new Epicycloid() {
+            return new Epicycloid() {
                 N = this.N,
                 D = this.D,
                 R = this.R,
@@ -86,7 +86,6 @@ namespace FunctionalGeometry {
                 Stroke = this.Stroke,
                 StrokeThickness = this.StrokeThickness
             };
-            return ec;
         }
 
         private static void OnPropChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
@@ -103,9 +102,9 @@ namespace FunctionalGeometry {
             get {
                 int gcd = NumberTheory.GCD(N, D);
 
-                p = (double)N / (double)gcd;
-                q = (double)D / (double)gcd;
-                k = (double)p / q;
+                p = (double)N / gcd;
+                q = (double)D / gcd;
+                k = p / q;
 
                 Function fX = new Function(
                     x => this.R * ((k + 1) * Math.Cos(x) - Math.Cos((k+1)*x)),

@@ -137,8 +137,8 @@ namespace FunctionalGeometry
             get
             {
                 int gcd = NumberTheory.GCD(N, D);
-                double r1 = (double)N / (double)gcd;
-                double r2 = (double)D / (double)gcd;
+                double r1 = (double)N / gcd;
+                double r2 = (double)D / gcd;
 
                 double k = r1 / r2;
 
@@ -151,9 +151,7 @@ namespace FunctionalGeometry
                                           x1 => R * (k + 1) * Math.Cos(x1 + P) -
                                           R * (k + 1) * Math.Pow(2, M) * Math.Cos((k + 1) * x1 + P));
 
-                CyclicCurve c = new CyclicCurve(x, y, 0, 2 * Math.PI * r2);
-
-                return c;
+                return new CyclicCurve(x, y, 0, 2 * Math.PI * r2);
             }
         }
 

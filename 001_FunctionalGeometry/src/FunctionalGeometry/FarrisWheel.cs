@@ -12,9 +12,9 @@ namespace FunctionalGeometry {
     /// summing up three circular motions of differing frequency, weight and phase.
     /// </summary>
     public class FarrisWheel : FunctionalClosedShapeBase {
-        private static FrameworkPropertyMetadataOptions options = (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsMeasure
-            | (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsArrange
-            | (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsRender;
+        private static FrameworkPropertyMetadataOptions options = FrameworkPropertyMetadataOptions.AffectsMeasure
+            | FrameworkPropertyMetadataOptions.AffectsArrange
+            | FrameworkPropertyMetadataOptions.AffectsRender;
 
         public static DependencyProperty W1Property =
             DependencyProperty.Register(
@@ -204,7 +204,7 @@ namespace FunctionalGeometry {
         /// Creates a copy of this Farris wheel with the same parameters and appearance.
         /// </summary>
         public override FunctionalClosedShapeBase Clone() {
-            FarrisWheel fw = new FarrisWheel() {
+            return new FarrisWheel() {
                 W1 = this.W1,
                 W2 = this.W2,
                 W3 = this.W3,
@@ -221,7 +221,6 @@ namespace FunctionalGeometry {
                 Stroke = this.Stroke,
                 StrokeThickness = this.StrokeThickness
             };
-            return fw;
         }
 
     }

@@ -84,7 +84,6 @@ namespace FunctionalGeometry {
         private static Function mYTransform;
         private static FieldInfo s_renderedGeometry;
         static FunctionalClosedShapeBase() {
-            Type t = typeof(Shape);
             /*
              * Shapes of this kind stretch uniformly by default.
              */
@@ -94,7 +93,7 @@ namespace FunctionalGeometry {
              * The type Shape doesn't expose it's internal field "_renderedGeometry" of type Geometry.
              * Therefore we need to retrieve it via a Reflection request.
              */
-            s_renderedGeometry = t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.Name == "_renderedGeometry").Single();
+            s_renderedGeometry = typeof(Shape).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.Name == "_renderedGeometry").Single();
         }
 
         private static Type ClassType {
@@ -121,8 +120,6 @@ namespace FunctionalGeometry {
         /// </summary>
         public abstract FunctionalClosedShapeBase Clone();
         private void EnsureGeometry() {
-            Geometry geom = s_renderedGeometry.GetValue(this) as Geometry;
-
             if (mGeom == null) {
                 mXTransform = new Function(x => x + this.ActualWidth / 2, x => 1);
                 mYTransform = new Function(y => y + this.ActualHeight / 2, y => 1);

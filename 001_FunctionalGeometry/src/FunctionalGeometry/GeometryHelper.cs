@@ -45,11 +45,9 @@ namespace FunctionalGeometry
         public static Point AtDistanceFromPointOnLine(Point p, double dx, double dy, double distance)
         {
             double length = Math.Sqrt(dx * dx + dy * dy);
-            double actual = distance;
-            double idy = dy * actual / length;
-            double idx = dx * actual / length;
-            Point result = new Point(p.X + idx, p.Y + idy);
-            return result;
+            double idy = dy * distance / length;
+            double idx = dx * distance / length;
+            return new Point(p.X + idx, p.Y + idy);
         }
     }
 }

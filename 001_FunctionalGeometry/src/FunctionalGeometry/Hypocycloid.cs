@@ -122,8 +122,8 @@ namespace FunctionalGeometry
             get
             {
                 int gcd = NumberTheory.GCD(N, D);
-                double r1 = (double)N / (double)gcd;
-                double r2 = (double)D / (double)gcd;
+                double r1 = (double)N / gcd;
+                double r2 = (double)D / gcd;
 
                 K = r1 / r2;
 
@@ -138,10 +138,7 @@ namespace FunctionalGeometry
                                           x1 => R * m * Math.Cos(x1) -
                                           R * m * Math.Cos(m * x1));
 
-                CyclicCurve c = new CyclicCurve(x, y, 0, 2 * Math.PI * r2);
-
-
-                return c;
+                return new CyclicCurve(x, y, 0, 2 * Math.PI * r2);
             }
         }
 

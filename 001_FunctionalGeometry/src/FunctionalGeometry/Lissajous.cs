@@ -12,9 +12,9 @@ namespace FunctionalGeometry {
     /// for approximating the typical Lissajoux-curve
     /// </summary>
     public class Lissajous : FunctionalClosedShapeBase {
-        private static FrameworkPropertyMetadataOptions options = (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsMeasure
-            | (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsArrange
-            | (FrameworkPropertyMetadataOptions)FrameworkPropertyMetadataOptions.AffectsRender;
+        private static FrameworkPropertyMetadataOptions options = FrameworkPropertyMetadataOptions.AffectsMeasure
+            | FrameworkPropertyMetadataOptions.AffectsArrange
+            | FrameworkPropertyMetadataOptions.AffectsRender;
 
         protected override int Segments() { return 100; }
         /// <summary>
@@ -117,7 +117,7 @@ namespace FunctionalGeometry {
         /// Creates a copy of this Lissajous figure with the same parameters and appearance.
         /// </summary>
         public override FunctionalClosedShapeBase Clone() {
-            Lissajous l = new Lissajous() {
+            return new Lissajous() {
                 A = this.A,
                 Alpha = this.Alpha,
                 B = this.B,
@@ -128,7 +128,6 @@ namespace FunctionalGeometry {
                 Stroke = this.Stroke,
                 StrokeThickness = this.StrokeThickness
             };
-            return l;
         }
 
         /// <summary>
@@ -138,7 +137,7 @@ namespace FunctionalGeometry {
         protected override CyclicCurveBase Curve {
             get {
                 int gcd = NumberTheory.GCD(Alpha, Beta);
-                double p = (double)Alpha / (double)gcd, q = (double)Beta / (double)gcd;
+                double p = (double)Alpha / gcd, q = (double)Beta / gcd;
                 Function fX = new Function(
                     x => this.A * Math.Sin(p * x + this.Delta),
                     x => this.A * p * Math.Cos(p * x + this.Delta)

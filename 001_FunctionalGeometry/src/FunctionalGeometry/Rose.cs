@@ -113,18 +113,15 @@ namespace FunctionalGeometry
             get
             {
                 int gcd = NumberTheory.GCD(N, D);
-                double r1 = (double)N / (double)gcd;
-                double r2 = (double)D / (double)gcd;
+                double r1 = (double)N / gcd;
+                double r2 = (double)D / gcd;
 
                 double omega = r1 / r2;
 
                 Function p = new Function(t => A * Math.Sin(omega * t),
                                           t => omega * A * Math.Cos(omega * t));
 
-                CyclicPolarCurve c = new CyclicPolarCurve(p, 0, 2 * r2 * Math.PI);
-
-
-                return c;
+                return new CyclicPolarCurve(p, 0, 2 * r2 * Math.PI);
             }
         }
 

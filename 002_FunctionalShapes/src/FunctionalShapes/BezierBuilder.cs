@@ -95,13 +95,9 @@ namespace FunctionalShapes
 
 			double norm = Math.Sqrt(dx * dx + dy * dy);
 
-			double scaleFactor = distance;
-
-			double yDistance = dy * scaleFactor / norm;
-			double xDistance = dx * scaleFactor / norm;
-			Point p3 = new Point(p.X + xDistance, p.Y + yDistance);
-
-			return p3;
+			double yDistance = dy * distance / norm;
+			double xDistance = dx * distance / norm;
+			return new Point(p.X + xDistance, p.Y + yDistance);
 		}
 	}
 }

@@ -145,9 +145,7 @@ namespace FunctionalShapes
                     x => R * (k + 1) * Math.Cos(x) - R * (k + 1) * Math.Cos((k + 1) * x)
                 );
 
-                var c = new CyclicCurve(xFunction, yFunction, 0, 2 * Math.PI * q);
-
-                return c;
+                return new CyclicCurve(xFunction, yFunction, 0, 2 * Math.PI * q);
             }
         }
 
@@ -157,9 +155,8 @@ namespace FunctionalShapes
         /// <returns>A clone</returns>
         public override FunctionalClosedShapeBase Clone()
         {
-            var clone = new Epicycloid() { N = N, D = D, R = R, Stretch = Stretch, Fill = Fill,
+            return new Epicycloid() { N = N, D = D, R = R, Stretch = Stretch, Fill = Fill,
                 Stroke = Stroke, StrokeThickness = StrokeThickness, SegmentAdjustment = SegmentAdjustment };
-            return clone;
         }
 
         /// <summary>

@@ -19,45 +19,35 @@ namespace FunctionalShapes
 		public static DependencyProperty NProperty = 
 			   DependencyProperty.Register("N", typeof(int), ClassType,
 					   new FrameworkPropertyMetadata(2,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   options,
 					   OnNorDChanged
 				  ));
 
 		public static DependencyProperty DProperty = 
 			   DependencyProperty.Register("D", typeof(int), ClassType,
 					   new FrameworkPropertyMetadata(3,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   options,
 					   OnNorDChanged
 				  ));
 
 		public static DependencyProperty RProperty = 
 			   DependencyProperty.Register("R", typeof(double), ClassType,
-					   new FrameworkPropertyMetadata((double)20,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   new FrameworkPropertyMetadata(20.0,
+					   options,
 					   OnPropChanged
 				  ));
 
 		public static DependencyProperty MProperty =
 			   DependencyProperty.Register("M", typeof(double), ClassType,
-					   new FrameworkPropertyMetadata((double)0,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   new FrameworkPropertyMetadata(0.0,
+					   options,
 					   OnPropChanged
 				  ));
 
 		public static DependencyProperty PProperty =
 			   DependencyProperty.Register("P", typeof(double), typeof (Epitrochoid),
-					   new FrameworkPropertyMetadata((double)0,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   new FrameworkPropertyMetadata(0.0,
+					   options,
 					   OnPropChanged
 				  ));
 
@@ -97,23 +87,23 @@ namespace FunctionalShapes
 		#region Properties
 
 		[MathParameter("N", 1, 12, true)]
-		public int N { get { return (int)GetValue(NProperty); } set { SetValue(NProperty, (int)value); } }
+		public int N { get { return (int)GetValue(NProperty); } set { SetValue(NProperty, value); } }
 
 		[MathParameter("D", 1, 12, true)]
-		public int D { get { return (int)GetValue(DProperty); } set { SetValue(DProperty, (int)value); } }
+		public int D { get { return (int)GetValue(DProperty); } set { SetValue(DProperty, value); } }
 
 		[MathParameter("R", 0, 100, false)]
-		public double R { get { return (double)GetValue(RProperty); } set { SetValue(RProperty, (double)value); } }
+		public double R { get { return (double)GetValue(RProperty); } set { SetValue(RProperty, value); } }
 
 		[MathParameter("M", -8, 8, false)]
-		public double M { get { return (double)GetValue(MProperty); } set { SetValue(MProperty, (double)value); } }
+		public double M { get { return (double)GetValue(MProperty); } set { SetValue(MProperty, value); } }
 
 		[MathParameter("P", -Math.PI, Math.PI, false)]
-		public double P { get { return (double)GetValue(PProperty); } set { SetValue(PProperty, (double)value); } }
+		public double P { get { return (double)GetValue(PProperty); } set { SetValue(PProperty, value); } }
 
 		public override FunctionalClosedShapeBase Clone()
 		{
-			Epitrochoid h = new Epitrochoid
+			return new Epitrochoid
 			{
 				N = this.N,
 				D = this.D,
@@ -126,8 +116,6 @@ namespace FunctionalShapes
 				StrokeThickness = StrokeThickness,
 				SegmentAdjustment = SegmentAdjustment
 			};
-
-			return h;
 		}
 		#endregion Properties
 
@@ -139,7 +127,7 @@ namespace FunctionalShapes
 				int g = NumberTheory.GCD(N, D);
 				double n = (double)N / g;
 				double d = (double)D / g;
-				double k = (double)n / d;
+				double k = n / d;
 
 
 				Function fx = new Function(
@@ -152,9 +140,7 @@ namespace FunctionalShapes
 							  (x) => R * (k + 1) * Math.Cos(x + P) - R * (k + 1) * Math.Pow(2, M) * Math.Cos((k + 1) * x + P)
 							);
 
-				Mathematics.CyclicCurve cc = new CyclicCurve(fx, fy, 0, 2 * Math.PI * d);
-
-				return cc;
+				return new CyclicCurve(fx, fy, 0, 2 * Math.PI * d);
 			}
 		}
 

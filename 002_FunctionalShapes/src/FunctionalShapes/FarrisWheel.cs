@@ -242,11 +242,10 @@ namespace FunctionalShapes
         /// <returns>A clone</returns>
         public override FunctionalClosedShapeBase Clone()
         {
-            var clone = new FarrisWheel() { W1 = W1, W2 = W2, W3 = W3, F1 = F1, F2 = F2, F3 = F3,
+            return new FarrisWheel() { W1 = W1, W2 = W2, W3 = W3, F1 = F1, F2 = F2, F3 = F3,
                 R = R, P = P, P1 = P1, P2 = P2, P3 = P3,
                 Stretch = Stretch, Fill = Fill, Stroke = Stroke, StrokeThickness = StrokeThickness, SegmentAdjustment = SegmentAdjustment
             };
-            return clone;
         }
 
         /// <summary>
@@ -277,9 +276,7 @@ namespace FunctionalShapes
                                         + F3 * W3 * Math.Cos(F3 * x + (P + P3) * Math.PI))
                 );
 
-                var c = new CyclicCurve(xFunction, yFunction, 0, 2 * Math.PI);
-
-                return c;
+                return new CyclicCurve(xFunction, yFunction, 0, 2 * Math.PI);
             }
         }
     }

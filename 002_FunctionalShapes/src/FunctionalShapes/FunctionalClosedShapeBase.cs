@@ -196,8 +196,7 @@ namespace FunctionalShapes
             {
                 Source = new Uri(path, UriKind.Relative)
             };
-            var brush = (Brush) rd[key];
-            return brush;
+            return (Brush)rd[key];
         }
     }
 }

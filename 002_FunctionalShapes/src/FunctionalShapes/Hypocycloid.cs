@@ -19,32 +19,26 @@ namespace FunctionalShapes
 		public static DependencyProperty NProperty =
 			   DependencyProperty.Register("N", typeof(int), ClassType,
 					   new FrameworkPropertyMetadata(1,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   options,
 					   OnNorDChanged
 				  ));
 
 		public static DependencyProperty DProperty =
 			   DependencyProperty.Register("D", typeof(int), ClassType,
 					   new FrameworkPropertyMetadata(4,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   options,
 					   OnNorDChanged
 				  ));
 
 		public static DependencyProperty RProperty =
 			   DependencyProperty.Register("R", typeof(double), ClassType,
-					   new FrameworkPropertyMetadata((double)20,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   new FrameworkPropertyMetadata(20.0,
+					   options,
 					   OnPropChanged
 				  ));
 
 
-        public static DependencyProperty KProperty = DependencyProperty.Register("K", typeof(double), ClassType, new FrameworkPropertyMetadata((double)20, options, OnPropChanged));
+        public static DependencyProperty KProperty = DependencyProperty.Register("K", typeof(double), ClassType, new FrameworkPropertyMetadata(20.0, options, OnPropChanged));
 
 		private static Type ClassType { get { return typeof(Hypocycloid); } }
 
@@ -83,18 +77,18 @@ namespace FunctionalShapes
 		#region Properties
 
 		[MathParameter("N", 1, 12, true)]
-		public int N { get { return (int)GetValue(NProperty); } set { SetValue(NProperty, (int)value); } }
+		public int N { get { return (int)GetValue(NProperty); } set { SetValue(NProperty, value); } }
 
 		[MathParameter("D", 1, 12, true)]
-		public int D { get { return (int)GetValue(DProperty); } set { SetValue(DProperty, (int)value); } }
+		public int D { get { return (int)GetValue(DProperty); } set { SetValue(DProperty, value); } }
 
 		[MathParameter("R", 0, 100, false)]
-		public double R { get { return (double)GetValue(RProperty); } set { SetValue(RProperty, (double)value); } }
+		public double R { get { return (double)GetValue(RProperty); } set { SetValue(RProperty, value); } }
 
 
 		public override FunctionalClosedShapeBase Clone()
 		{
-			Hypocycloid h = new Hypocycloid
+			return new Hypocycloid
 			{
 				N = this.N,
 				D = this.D,
@@ -106,8 +100,6 @@ namespace FunctionalShapes
 				StrokeThickness = StrokeThickness,
 				SegmentAdjustment = SegmentAdjustment
 			};
-
-			return h;
 		}
 		[MathParameter("K")]
 		public double K { get { return (double)GetValue(KProperty); } private set { SetValue(KProperty, value); } }
@@ -121,8 +113,8 @@ namespace FunctionalShapes
 				int g = NumberTheory.GCD(N, D);
 				double n = (double)N / g;
 				double d = (double)D / g;
-				K = (double)n / d;
-				double k = (double)n / d - 1;
+				K = n / d;
+				double k = n / d - 1;
 
 
 				Function fx = new Function(
@@ -135,9 +127,7 @@ namespace FunctionalShapes
 							  (x) => R * k * Math.Cos(x) - R * k * Math.Cos(k * x)
 							);
 
-				Mathematics.CyclicCurve cc = new CyclicCurve(fx, fy, 0, 2 * Math.PI * d);
-
-				return cc;
+				return new CyclicCurve(fx, fy, 0, 2 * Math.PI * d);
 			}
 		}
 

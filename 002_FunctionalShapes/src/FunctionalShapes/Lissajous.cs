@@ -149,8 +149,7 @@ namespace FunctionalShapes
         /// <returns>A clone</returns>
         public override FunctionalClosedShapeBase Clone()
         {
-            var clone = new Lissajous() { A = A, Alpha = Alpha, B = B, Beta = Beta, Delta = Delta, Stretch = Stretch, Fill = Fill, Stroke = Stroke, StrokeThickness = StrokeThickness, SegmentAdjustment = SegmentAdjustment };
-            return clone;
+            return new Lissajous() { A = A, Alpha = Alpha, B = B, Beta = Beta, Delta = Delta, Stretch = Stretch, Fill = Fill, Stroke = Stroke, StrokeThickness = StrokeThickness, SegmentAdjustment = SegmentAdjustment };
         }
 
         /// <summary>
@@ -166,8 +165,7 @@ namespace FunctionalShapes
                 double q = (double)Beta / gcd;
                 var xFunction = new Mathematics.Function(x => A * Math.Sin(p * x + Delta), x => A * p * Math.Cos(p * x + Delta));
                 var yFunction = new Mathematics.Function(x => B * Math.Sin(q * x), x => B * q * Math.Cos(q * x));
-                var c = new CyclicCurve(xFunction, yFunction, 0, 2 * Math.PI);
-                return c;
+                return new CyclicCurve(xFunction, yFunction, 0, 2 * Math.PI);
             }
         }
     }

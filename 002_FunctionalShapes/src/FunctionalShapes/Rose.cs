@@ -20,28 +20,22 @@ namespace FunctionalShapes
 
 		public static DependencyProperty AProperty = 
 			   DependencyProperty.Register("A", typeof(double), ClassType,
-					   new FrameworkPropertyMetadata((double)50,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   new FrameworkPropertyMetadata(50.0,
+					   options,
 					   OnPropChanged
 				  ));
 
 		public static DependencyProperty NProperty = 
 			   DependencyProperty.Register("N", typeof(int), ClassType,
 					   new FrameworkPropertyMetadata(2,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   options,
 					   OnNorDChanged
 				  ));
 
 		public static DependencyProperty DProperty = 
 			   DependencyProperty.Register("D", typeof(int), ClassType,
 					   new FrameworkPropertyMetadata(3,
-					   FrameworkPropertyMetadataOptions.AffectsMeasure |
-					   FrameworkPropertyMetadataOptions.AffectsArrange |
-					   FrameworkPropertyMetadataOptions.AffectsRender,
+					   options,
 					   OnNorDChanged
 				  ));
 
@@ -81,17 +75,17 @@ namespace FunctionalShapes
         #region Properties
 
 		[MathParameter("A", 0, 100, false)]
-		public double A { get { return (double)GetValue(AProperty); } set { SetValue(AProperty, (double)value); } }
+		public double A { get { return (double)GetValue(AProperty); } set { SetValue(AProperty, value); } }
 
 		[MathParameter("N", 1, 20, true)]
-		public int N { get { return (int)GetValue(NProperty); } set { SetValue(NProperty, (int)value); } }
+		public int N { get { return (int)GetValue(NProperty); } set { SetValue(NProperty, value); } }
 
 		[MathParameter("D", 1, 20, true)]
-		public int D { get { return (int)GetValue(DProperty); } set { SetValue(DProperty, (int)value); } }
+		public int D { get { return (int)GetValue(DProperty); } set { SetValue(DProperty, value); } }
 
 		public override FunctionalClosedShapeBase Clone()
 		{
-			Rose h = new Rose
+			return new Rose
 			{
 				A = this.A,
 				N = this.N,
@@ -102,8 +96,6 @@ namespace FunctionalShapes
 				StrokeThickness = StrokeThickness,
 				SegmentAdjustment = SegmentAdjustment
 			};
-
-			return h;
 		}
 
         #endregion Properties
@@ -117,12 +109,10 @@ namespace FunctionalShapes
 				int g = NumberTheory.GCD(N, D);
 				double n = (double)N / g;
 				double d = (double)D / g;
-				double omega = (double)n / d;
+				double omega = n / d;
 
 				Function f1 = new Function((t) => A*Math.Sin(omega * t), (t) => omega* A * Math.Cos(omega*t));
-				CyclicPolarCurve result = new CyclicPolarCurve(f1, 0, 2*d*Math.PI);
-
-                return result;
+				return new CyclicPolarCurve(f1, 0, 2*d*Math.PI);
             }
         }
 
