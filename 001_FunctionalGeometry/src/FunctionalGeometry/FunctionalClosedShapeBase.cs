@@ -17,14 +17,6 @@ namespace FunctionalGeometry {
     /// This class represents an abstract base class for all shapes that are implemented through the usage
     /// of some mathematical function and that are expected to display a closed shape.
     /// </summary>
-    /// <remarks>
-    /// As it is an abstract base class some properties and methods are abstractly defined in context of two
-    /// families of derived concrete friends: the minimalistic and the visualization friends, whereas the 
-    /// objects of the former family only know how to hold and initialize the geometric properties during 
-    /// geometric construction, while those of the latter family only know how to visualize the info-less 
-    /// geometric object. Visualization is realized here according to room standards as extensions of class
-    /// Shape.
-    /// </remarks>
     public abstract class FunctionalClosedShapeBase :Shape {
 
         /// <summary>
@@ -63,21 +55,8 @@ namespace FunctionalGeometry {
         /// Shape-object.
         /// </summary>
         /// <remarks>
-        /// An abstract base class cannot have an externally exposed constructor. Wherefore the two existing families of derived classes can and need to define it.
-        /// At first: The shape of type FunctionalGeometry.ClosedShapeBase can only be constructed from an instance of a class that derives from
-        /// type Mathematics.CyclicCurveBase, since a curve that physically isn't cyclic cannot result into a closed shape.
-        /// At second: The domain type of the based mathematical function is entirely open and so it can be initialized by some value even of type
-        /// object. This means that all required information needs to be passed with the constructor. This is the only way all relevant information
-        /// can be stored within the geometric object before it is charged to being visualized. This is motivated by the fact that the information
-        /// normally won't be available only seconds later, since the construction of the function object, the details of the source stream and 
-        /// thus about the geometric information need to be prepared by the programmer.
-        /// Each FunctionalGeometry.ClosedShapeBase uses this property to store and cache the geometric complete information until it becomes 
-        /// charged. This has the advantage, that the displayed shape can be changed during runtime except for the point where the visualization  
-        /// object charges the geometric information. The challenging drawback is that a concrete Visualization-FunctionalClosedShapeBase-object
-        /// needs to be reinitialized each time one of its geometric properties that affect the geometric shape gets changed by the user. This
-        /// re-initialization needs to happen within a method that is been invoked via the __call back property__, the object has to observe.
-        /// Thus these concrete classes need to define methods for the very purpose to initially being rendered, but also for each scenario the 
-        /// geometric information needs to be changed during runtime.
+        /// It caches the geometry built from Curve; the property callbacks of the derived classes set it to null,
+        /// so it is built anew at the next render.
         /// </remarks>
         protected Geometry mGeom = null;
         private Function mXTransform;

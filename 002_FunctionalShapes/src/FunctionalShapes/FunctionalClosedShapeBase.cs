@@ -42,10 +42,7 @@ namespace FunctionalShapes
             new FrameworkPropertyMetadata(0.0, options, OnPropChanged));
 
         /// <summary>
-        /// Number of approximations performed by functions in this class.
-        /// When 2 functions share this number, they can be used for composition.
-        /// As a part of a formula, the approximation amount is described with this count,
-        /// that is, x = x_s +(x_e - x_s)t_0 +(x_e - x_s) 2 / count (t_1 - 0.5)
+        /// Number of segments the cycle of the curve is split into, before SegmentAdjustment scales it.
         /// </summary>
         /// <returns>Number of segment approximations</returns>
         protected abstract int Segments();
@@ -131,7 +128,7 @@ namespace FunctionalShapes
                 mXTransform = new Mathematics.Function(x => x + ActualWidth / 2, x => 1);
                 mYTransform = new Mathematics.Function(y => y + ActualHeight / 2, y => 1);
 
-                // start and end of the caclic parameter
+                // start and end of the cyclic parameter
                 var cs = Curve.CycleStart;
                 var ce = Curve.CycleEnd;
 
